@@ -191,6 +191,11 @@ public class SndMachineScript : MonoBehaviour
            StartCoroutine(SoundFX());
 		}	
 		
+		if (GUI.Button(new Rect(1180, 20, 80, 80), exitButtRect)) // exit button and function
+		{
+           StartCoroutine(ExitGame());
+		}	
+		
 		// The black overlay is drawn last, so it sits on top of everything and its alpha controls
 		// the fade.
 		GUI.color = new Color(1,1,1,alpha01);

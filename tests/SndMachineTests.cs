@@ -73,4 +73,18 @@ public class SndMachineTests
 		Run("wait 1");
 		Assert.Equal(1f, Sources[0].volume);
 	}
+
+	[Fact]
+	public void ExitButtonFadesToBlackRemovesTheListenerStopsTheBeatAndQuits()
+	{
+		Run("wait 2");
+		Run("click 960 978");
+		Run("click 1830 90");
+		Assert.Null(script.GetComponent<AudioListener>());
+		Assert.False(Application.hasQuit);
+		Run("wait 1");
+		Assert.Equal(1f, script.alpha01);
+		Assert.False(Sources[0].isPlaying);
+		Assert.True(Application.hasQuit);
+	}
 }
