@@ -250,7 +250,7 @@ public class SndMachineScript : MonoBehaviour
 	IEnumerator MusicSoundLoop()
 	{
 		// The integer overload excludes the upper bound, so this gives 1, 2 or 3.
-		int r = (int)Random.Range(1, 4);
+		int r = Random.Range(1, 4);
 		if (r == 1)
 		{
 		   musicBackAS.clip = backSndTyp_01;	
@@ -280,7 +280,7 @@ public class SndMachineScript : MonoBehaviour
 		if (!sndBase03.isPlaying)
 		{
 			// The integer overload gives 1 to 7, one for each clip from Snd_01 to Snd_07.
-			int r = (int)Random.Range(1, 8);
+			int r = Random.Range(1, 8);
 			if (r == 1)
 			{
 			   sndBase03.clip = Resources.Load<AudioClip>("Snd/Snd_01");	
@@ -325,7 +325,7 @@ public class SndMachineScript : MonoBehaviour
 	{
 		if (!sndBase02.isPlaying)
 		{
-			int r = (int)Random.Range(1, 8);
+			int r = Random.Range(1, 8);
 			if (r == 1)
 			{
 			   sndBase02.clip = Resources.Load<AudioClip>("Fem/Snd_01");	
@@ -370,7 +370,7 @@ public class SndMachineScript : MonoBehaviour
 	{
 		if (!sndBase01.isPlaying)
 		{
-			int r = (int)Random.Range(1, 8);
+			int r = Random.Range(1, 8);
 			if (r == 1)
 			{
 			   sndBase01.clip = Resources.Load<AudioClip>("Male/Snd_01");	
